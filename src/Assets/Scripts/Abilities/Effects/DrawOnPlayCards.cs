@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class DrawOnPlayCards : DrawCards
+{
+    public int numberOfCardsToTrigger;
+    public CardTag cardTagToMatch;
+    public int cardsPlayedThisTurn;
+
+    public override void CardPlayed(Card card)
+    {
+        base.CardPlayed(card);
+
+        if (card.cardOwner == GetPlayer())
+        {
+            if (card.tags.Contains(cardTagToMatch) || cardTagToMatch == CardTag.Any)
+            {
+                cardsPlayedThisTurn++;
+
+                if (cardsPlayedThisTurn == numberOfCardsToTrigger)
+                {
+                    cardsPlayedThisTurn = 0;
+                    MenuControl.Instance.battleMenu.AddTriggeredAbility(GetCard(), GetEffect(), delegate
+                    {
+                        PerformAbility();
+                    });
+                }
+            }
+        }
+    }
+
+    public override void PlayerStartedTurn(Player player)
+    {
+        base.PlayerEndedTurn(player);
+
+        if (player == GetPlayer())
+        {
+            cardsPlayedThisTurn = 0;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+public class Exhaust : Ability
+{
+	public override void PerformAbility()
+	{
+		base.PerformAbility();
+		if (!CheckConditionals()) return;
+		
+		GetCard().ExhaustThisCard();
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AdventureItemGainActionLoseMana : AdventureItemRandomEvent
+{
+    public List<string> prompts = new List<string>();
+
+    public override void PerformItem(int index)
+    {
+        Action<Card> actionToPerform =
+            delegate (Card selectedCard)
+            {
+                MenuControl.Instance.battleMenu.player.GainInitialActions(1);
+                MenuControl.Instance.battleMenu.player.LoseMaxMana(.5f);
+            };
+        MenuControl.Instance.singleChoiceMenu.ShowGenericChoices(string.Format(GetPrompt()), null, actionToPerform, true, true, true);
+    }
+
+    public string GetPrompt()
+    {
+        return MenuControl.Instance.GetLocalizedString(uniqueID + "AdventureItemPrompt0", prompts[0]);
+    }
+}
