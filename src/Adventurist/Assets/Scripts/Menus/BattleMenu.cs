@@ -840,7 +840,7 @@ public class BattleMenu : BasicMenu
     void RenderEnemyHand(Card cardToRemove = null)
     {
         //render cards the player can see count as back of cards
-        List<Card> cardsToDisplay = enemyPlayer.cardsInHand;
+        List<Card> cardsToDisplay = new List<Card>(enemyPlayer.cardsInHand);
         if(cardToRemove != null)
         {
             cardsToDisplay.Remove(cardToRemove);

@@ -1,0 +1,22 @@
+public enum CardTag
+{
+    Any,
+    Attack,
+    Block,
+    Spell,
+    Mana,
+    Potion,
+    Artifact,
+    Equipment,
+    Minion,
+    Action,
+    Curse,
+    Quest,
+    Loot,
+    Grey,
+    Red,
+    Green,
+    White,
+    Black,
+    Blue
+}

@@ -1,0 +1,5 @@
+public class CardUsedByPlayer
+{
+    public Card card;
+    public bool isDiscarding;
+}

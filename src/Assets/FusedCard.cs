@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class FusedCard : Card
+{
+    public List<Card> subCards = new List<Card>();
+}

@@ -1,0 +1,5 @@
+public enum SupportedLanguages
+{
+    English,
+    Chinese
+}

@@ -1,0 +1,7 @@
+public enum ShopMode
+{
+    Purchase,
+    Treasure,
+    Upgrade,
+    Removal
+}

@@ -1,0 +1,6 @@
+public class TriggeredAbility
+{
+    public Card card;
+    public Effect effect;
+    public System.Action actionToPerform;
+}
