@@ -19,7 +19,7 @@ public class QuestMenu : BasicMenu
             if (i < items.Count)
             {
                 mapIcons[i].sprite = items[i].GetSprite();
-                mapIcons[i].GetComponentInChildren<Text>().text = items[i].GetName();
+                mapIcons[i].GetComponentInChildren<Text>(true).text = items[i].GetName();
             }
         }
     }

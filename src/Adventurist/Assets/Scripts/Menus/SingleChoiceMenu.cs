@@ -29,6 +29,8 @@ public class SingleChoiceMenu : BasicMenu
         this.removeItem = removeItem;
         this.returnToMap = returnToMap;
 
+        ShowMenu();
+
         promptText.text = prompt;
         foreach (Transform child in cardHolder)
         {
@@ -47,8 +49,6 @@ public class SingleChoiceMenu : BasicMenu
             option2Button.GetComponentInChildren<Text>().text = option2Text;
         }
         declineButton.gameObject.SetActive(canDecline);
-
-        ShowMenu();
     }
 
     public void ChooseOption1()

@@ -1,0 +1,240 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Commands
+{
+    public const float DragDistance = 400f;
+
+    static GameObject held;
+
+    public static void Reset()
+    {
+        held = null;
+        Input.SetMouseButton(false);
+    }
+
+    // Returns null when the command ran (the caller prints the screen), else a message.
+    public static string Run(string line)
+    {
+        string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return null;
+        }
+        string command = words[0].ToLowerInvariant();
+        if (command == "look")
+        {
+            return null;
+        }
+        if (command == "quit")
+        {
+            GameHost.Quit = true;
+            return "";
+        }
+        if (command == "wait")
+        {
+            float seconds;
+            if (words.Length != 2 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+            {
+                return "Usage: wait SECONDS";
+            }
+            GameHost.RunFor(seconds);
+            return null;
+        }
+        if (command == "tap" || command == "hold")
+        {
+            if (words.Length < 2)
+            {
+                return "Usage: " + command + " NAME | " + command + " card N";
+            }
+            return Press(words, command == "tap");
+        }
+        if (command == "release")
+        {
+            return Release();
+        }
+        if (command == "drag")
+        {
+            return Drag(words);
+        }
+        return "Unknown command: " + line + " (commands: look, tap, hold, release, drag card N up|down, wait S, quit)";
+    }
+
+    static GameObject FindTarget(string[] words, ScreenPrinter screen, out string error)
+    {
+        error = null;
+        string kind = words[1].ToLowerInvariant();
+        int number;
+        if (words.Length == 3 && (kind == "card" || kind == "effect" || kind == "history") && int.TryParse(words[2], out number))
+        {
+            int count = kind == "card" ? screen.Cards.Count : kind == "effect" ? screen.Effects.Count : screen.Histories.Count;
+            if (number < 1 || number > count)
+            {
+                error = "No " + kind + " " + number + " on screen.";
+                return null;
+            }
+            if (kind == "card")
+            {
+                return screen.Cards[number - 1].gameObject;
+            }
+            if (kind == "effect")
+            {
+                return screen.Effects[number - 1].gameObject;
+            }
+            return screen.Histories[number - 1].gameObject;
+        }
+        string name = string.Join(" ", words, 1, words.Length - 1);
+        GameObject found = screen.Find(name);
+        if (found == null)
+        {
+            error = "No visible object named " + name + ".";
+            return null;
+        }
+        for (Transform t = found.transform; t != null; t = t.parent)
+        {
+            if (t.GetComponent<Button>() != null || ScreenPrinter.IsPointerTarget(t.gameObject))
+            {
+                return t.gameObject;
+            }
+        }
+        error = name + " does not respond to taps.";
+        return null;
+    }
+
+    static string Press(string[] words, bool tap)
+    {
+        if (GameHost.InputBlocked())
+        {
+            return "Input is blocked; nothing happens.";
+        }
+        string error;
+        GameObject target = FindTarget(words, ScreenPrinter.Scan(), out error);
+        if (target == null)
+        {
+            return error;
+        }
+        Input.SetMousePosition(target.transform.position);
+        Input.SetMouseButton(true);
+        SendDown(target);
+        if (!tap)
+        {
+            held = target;
+            GameHost.RunUntilIdle();
+            return null;
+        }
+        GameHost.Frame();
+        Input.SetMouseButton(false);
+        SendUp(target);
+        if (target.activeInHierarchy)
+        {
+            SendClick(target);
+        }
+        GameHost.RunUntilIdle();
+        return null;
+    }
+
+    static string Release()
+    {
+        if (held == null)
+        {
+            return "Nothing is held.";
+        }
+        GameObject target = held;
+        held = null;
+        Input.SetMouseButton(false);
+        SendUp(target);
+        GameHost.RunUntilIdle();
+        return null;
+    }
+
+    static string Drag(string[] words)
+    {
+        int number;
+        if (words.Length != 4 || words[1].ToLowerInvariant() != "card" || !int.TryParse(words[2], out number) || (words[3] != "up" && words[3] != "down"))
+        {
+            return "Usage: drag card N up|down";
+        }
+        if (GameHost.InputBlocked())
+        {
+            return "Input is blocked; nothing happens.";
+        }
+        ScreenPrinter screen = ScreenPrinter.Scan();
+        if (number < 1 || number > screen.Cards.Count)
+        {
+            return "No card " + number + " on screen.";
+        }
+        BattleMenu battle = MenuControl.Instance.battleMenu;
+        VisibleCard card = screen.Cards[number - 1];
+        if (!battle.visibleCardsInHand.Contains(card))
+        {
+            return "Card " + number + " is not in your hand.";
+        }
+        Vector3 start = card.transform.position;
+        Input.SetMousePosition(start);
+        Input.SetMouseButton(true);
+        SendDown(card.gameObject);
+        GameHost.Frame();
+        float y = battle.handPanel.position.y + (words[3] == "up" ? DragDistance : -DragDistance);
+        Input.SetMousePosition(new Vector3(start.x, y, start.z));
+        GameHost.Frame();
+        Input.SetMouseButton(false);
+        SendUp(card.gameObject);
+        GameHost.RunUntilIdle();
+        return null;
+    }
+
+    static void SendDown(GameObject target)
+    {
+        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+        {
+            IPointerDownHandler handler = behaviour as IPointerDownHandler;
+            if (handler != null)
+            {
+                Safely(() => handler.OnPointerDown(new PointerEventData()));
+            }
+        }
+    }
+
+    static void SendUp(GameObject target)
+    {
+        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+        {
+            IPointerUpHandler handler = behaviour as IPointerUpHandler;
+            if (handler != null)
+            {
+                Safely(() => handler.OnPointerUp(new PointerEventData()));
+            }
+        }
+    }
+
+    static void SendClick(GameObject target)
+    {
+        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+        {
+            IPointerClickHandler handler = behaviour as IPointerClickHandler;
+            if (handler != null)
+            {
+                Safely(() => handler.OnPointerClick(new PointerEventData()));
+            }
+        }
+        Button button = target.GetComponent<Button>();
+        if (button != null && button.interactable && button.enabled)
+        {
+            Safely(() => button.onClick.Invoke());
+        }
+    }
+
+    static void Safely(Action action)
+    {
+        try
+        {
+            action();
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e);
+        }
+    }
+}

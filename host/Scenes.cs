@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public const string Loading = "Loading";
+    public const string MainGame = "Main Game Scene";
+
+    public static void Register()
+    {
+        SceneManager.RegisterScene(Loading, BuildLoading);
+        SceneManager.RegisterScene(MainGame, BuildMainGame);
+    }
+
+    public static void BuildLoading()
+    {
+        GameObject canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+        canvas.AddComponent<RectTransform>();
+        LoadingMenu loadingMenu = canvas.AddComponent<LoadingMenu>();
+        loadingMenu.loadingProgbar = Ui.Slider("LoadingProgbar", canvas.transform);
+        canvas.SetActive(true);
+    }
+
+    public static void BuildMainGame()
+    {
+        GameObject cameraObject = new GameObject("GameCamera");
+        Camera camera = cameraObject.AddComponent<Camera>();
+        cameraObject.AddComponent<CameraShake>();
+
+        GameObject menuControlObject = new GameObject("MenuControl");
+        menuControlObject.SetActive(false);
+        menuControlObject.AddComponent<RectTransform>();
+        MenuControl menuControl = menuControlObject.AddComponent<MenuControl>();
+
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        GameObject content = new GameObject("Content");
+        content.SetActive(false);
+
+        MenuBuilder.Build(menuControl, camera);
+        PrefabBuilder.Build(prefabs.transform, menuControl);
+        ContentBuilder.Build(content.transform, menuControl);
+
+        menuControlObject.SetActive(true);
+    }
+}
