@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Drives the game through the host as a player would: a fresh data folder, the loading scene, typed commands.
+static class GameDriver
+{
+    public static string Start(bool freshData = true)
+    {
+        if (freshData)
+        {
+            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "adventurist-tests", Guid.NewGuid().ToString()));
+        }
+        Engine.Reset();
+        GameHost.Start();
+        return GameHost.Look();
+    }
+
+    public static string Do(params string[] commands)
+    {
+        string screen = null;
+        foreach (string command in commands)
+        {
+            screen = GameHost.Execute(command);
+        }
+        return screen;
+    }
+
+    // From the main menu to the first area's map, with a fixed seed.
+    public static string StartRun(int race = 0, int heroClass = 0, int path = 0)
+    {
+        Do("tap StartNewGameButton");
+        if (MenuControl.Instance.introMenu.gameObject.activeInHierarchy)
+        {
+            Do("tap RenderNextSceneButton", "tap RenderNextSceneButton", "tap RenderNextSceneButton");
+        }
+        Do("tap Race" + race, "tap Class" + heroClass, "tap Path" + path, "tap StartButton");
+        MenuControl.Instance.heroMenu.seed = 1;
+        return Do("tap Area0");
+    }
+}
