@@ -6,6 +6,9 @@ using UnityEngine.UI;
 public static class Commands
 {
     public const float DragDistance = 400f;
+    // A tap on a dropdown picks its next option, as opening it and choosing would. The stand-in dropdown
+    // keeps no option list; the game's one dropdown (HeroMenu's game mode: 0 normal, 1 daily challenge) has two.
+    public const int DropdownOptions = 2;
 
     static GameObject held;
 
@@ -94,7 +97,7 @@ public static class Commands
         }
         for (Transform t = found.transform; t != null; t = t.parent)
         {
-            if (t.GetComponent<Button>() != null || ScreenPrinter.IsPointerTarget(t.gameObject))
+            if (t.GetComponent<Button>() != null || t.GetComponent<TMPro.TMP_Dropdown>() != null || ScreenPrinter.IsPointerTarget(t.gameObject))
             {
                 return t.gameObject;
             }
@@ -223,6 +226,11 @@ public static class Commands
         if (button != null && button.interactable && button.enabled)
         {
             Safely(() => button.onClick.Invoke());
+        }
+        TMPro.TMP_Dropdown dropdown = target.GetComponent<TMPro.TMP_Dropdown>();
+        if (dropdown != null && dropdown.interactable && dropdown.enabled)
+        {
+            dropdown.value = (dropdown.value + 1) % DropdownOptions;
         }
     }
 

@@ -161,6 +161,12 @@ public class ScreenPrinter
             Lines.Add("[" + name + "]" + (button.interactable ? "" : " (disabled)") + Label(go));
             Register(name, go);
         }
+        else if (go.GetComponent<TMPro.TMP_Dropdown>() != null)
+        {
+            TMPro.TMP_Dropdown dropdown = go.GetComponent<TMPro.TMP_Dropdown>();
+            Lines.Add("[" + name + "]" + (dropdown.interactable ? "" : " (disabled)") + " value " + dropdown.value);
+            Register(name, go);
+        }
         else if (IsPointerTarget(go))
         {
             Lines.Add("<" + name + ">");
