@@ -8,11 +8,11 @@ public static class Achievements
         daily.consecutiveWins = 3;
         menu.achievements.Add(daily);
 
-        AchievementEnemyNegativeEffects effects = New<AchievementEnemyNegativeEffects>("Hexer", "Hexer", "Defeat an enemy with more than 2 negative effects.");
+        AchievementEnemyNegativeEffects effects = New<AchievementEnemyNegativeEffects>("Hexer", "Hexer", "Defeat the final boss while it suffers more than 2 negative effects.");
         effects.numberOfEffectsToBeOver = 2;
         menu.achievements.Add(effects);
 
-        AchievementEnemyNoCards noCards = New<AchievementEnemyNoCards>("EmptyHanded", "Empty Handed", "Defeat an enemy with no cards in hand.");
+        AchievementEnemyNoCards noCards = New<AchievementEnemyNoCards>("EmptyHanded", "Empty Handed", "Defeat the final boss while its hand is empty.");
         noCards.inHand = true;
         menu.achievements.Add(noCards);
 
@@ -38,8 +38,8 @@ public static class Achievements
         wins.totalWins = 1;
         menu.achievements.Add(wins);
 
-        AchievementTurnCount turns = New<AchievementTurnCount>("Speedy", "Speedy", "Win in fewer than 100 turns.");
-        turns.turnCount = 100;
+        AchievementTurnCount turns = New<AchievementTurnCount>("Speedy", "Speedy", "Defeat the final boss within 10 rounds.");
+        turns.turnCount = 10;
         menu.achievements.Add(turns);
     }
 

@@ -31,6 +31,7 @@ public class ProgressMenu : BasicMenu
         records += "\n" + menuControl.GetLocalizedString("Spells Cast", "Spells Cast") + ": " + spellsCast;
         records += "\n" + menuControl.GetLocalizedString("Potions Consumed", "Potions Consumed") + ": " + potionsConsumed;
         records += "\n" + menuControl.GetLocalizedString("Actions Played", "Actions Played") + ": " + actionsPlayed;
+        records += "\n" + menuControl.GetLocalizedString("Achievements Earned", "Achievements Earned") + ": " + menuControl.achievementsMenu.earnedAchievements.Count + "/" + menuControl.achievementsMenu.achievements.Count;
         recordsText.text = records;
 
         HeroMenu heroMenu = menuControl.heroMenu;
