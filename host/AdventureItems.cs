@@ -49,11 +49,11 @@ public static class AdventureItems
         fullHeal.option2Prompt.Add("Rest and heal fully");
         items.Add(fullHeal);
 
-        items.Add(Prompted<AdventureItemGainActionLoseLife>("GainActionLoseLife", "Training", "Gain an action per turn, lose max HP?"));
-        items.Add(Prompted<AdventureItemGainActionLoseMana>("GainActionLoseMana", "Haste", "Gain an action per turn, lose mana?"));
-        items.Add(Prompted<AdventureItemGainDrawLoseAction>("GainDrawLoseAction", "Study", "Draw a card more per turn, lose an action?"));
-        items.Add(Prompted<AdventureItemGainManaLoseAction>("GainManaLoseAction", "Meditation", "Gain mana, lose an action per turn?"));
-        items.Add(Prompted<AdventureItemGainManaLoseLife>("GainManaLoseLife", "Blood Ritual", "Gain mana, lose max HP?"));
+        items.Add(Prompted<AdventureItemGainActionLoseLife>("GainActionLoseLife", "Training", "Harsh training.", "Gain an action per turn and lose a quarter of your max HP?"));
+        items.Add(Prompted<AdventureItemGainActionLoseMana>("GainActionLoseMana", "Haste", "A potion of haste.", "Gain an action per turn and lose half your mana?"));
+        items.Add(Prompted<AdventureItemGainDrawLoseAction>("GainDrawLoseAction", "Study", "An old library.", "Draw a card more per turn and lose an action per turn?"));
+        items.Add(Prompted<AdventureItemGainManaLoseAction>("GainManaLoseAction", "Meditation", "A quiet grove.", "Gain 6 mana and lose an action per turn?"));
+        items.Add(Prompted<AdventureItemGainManaLoseLife>("GainManaLoseLife", "Blood Ritual", "A dark altar.", "Gain a tenth more mana and lose a tenth of your max HP?"));
 
         AdventureItemGoldCurse curse = Item<AdventureItemGoldCurse>("GoldCurse", "Cursed Gold", "Gold, at a price.");
         curse.curseCard = ContentBuilder.CurseCard;
@@ -73,8 +73,8 @@ public static class AdventureItems
         healingOrXP.option2Prompt.Add("Heal {0} HP");
         items.Add(healingOrXP);
 
-        items.Add(Prompted<AdventureItemRemove1From3>("Remove1From3", "Purge", "Remove one of these cards."));
-        items.Add(Prompted<AdventureItemSell1>("Sell1", "Merchant", "Sell this card for {0} gold?"));
+        items.Add(Prompted<AdventureItemRemove1From3>("Remove1From3", "Purge", "Lose a card.", "Remove one of these cards."));
+        items.Add(Prompted<AdventureItemSell1>("Sell1", "Merchant", "Sell a card.", "Sell this card for {0} gold?"));
     }
 
     static T Item<T>(string id, string name, string description) where T : AdventureItem
@@ -88,9 +88,9 @@ public static class AdventureItems
         return item;
     }
 
-    static T Prompted<T>(string id, string name, string prompt) where T : AdventureItemRandomEvent
+    static T Prompted<T>(string id, string name, string description, string prompt) where T : AdventureItemRandomEvent
     {
-        T item = Item<T>(id, name, prompt);
+        T item = Item<T>(id, name, description);
         System.Reflection.FieldInfo field = typeof(T).GetField("prompts");
         ((List<string>)field.GetValue(item)).Add(prompt);
         return item;

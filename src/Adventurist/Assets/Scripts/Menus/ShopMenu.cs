@@ -89,6 +89,7 @@ public class ShopMenu : BasicMenu
         selectedCardIndex = -1;
         confirmButton.interactable = false;
         goldText.text = MenuControl.Instance.heroMenu.gold.ToString();
+        MenuControl.Instance.adventureMenu.RenderGold();
         int cost = NextCost(shopMode);
         promptText.text = MenuControl.Instance.GetLocalizedString("Cost", "Cost") + ": " + (cost == 0 ? MenuControl.Instance.GetLocalizedString("Free") : cost.ToString());
     }
