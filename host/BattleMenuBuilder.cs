@@ -52,6 +52,7 @@ public static class BattleMenuBuilder
         menu.handPanel = Ui.Panel("HandPanel", handArea);
 
         menu.endTurnButton = Ui.Button("EndTurnButton", t, menu.PlayerPressedEndTurn);
+        Ui.Button("ShowSettingsMenuButton", t, () => mc.settingsMenu.ShowMenu());
         menu.skill1Button = MenuBuilder.SkillButton("Skill1Button", t, () => menu.PlayerPressedSkill(0));
         menu.skill2Button = MenuBuilder.SkillButton("Skill2Button", t, () => menu.PlayerPressedSkill(1));
         Image skillImage;

@@ -42,7 +42,23 @@ public static class Scenes
         MenuBuilder.Build(menuControl, camera);
         PrefabBuilder.Build(prefabs.transform, menuControl);
         ContentBuilder.Build(content.transform, menuControl);
+        if (System.Environment.GetEnvironmentVariable("ADVENTURIST_TEST_MODE") == "1")
+        {
+            UseTestMode(menuControl);
+        }
 
         menuControlObject.SetActive(true);
+    }
+
+    // Test mode (ADVENTURIST_TEST_MODE=1): the battle runs fast and the player's turns end at once;
+    // the test-all encounter replaces the level 1 encounters, so the first area's map opens with it.
+    static void UseTestMode(MenuControl mc)
+    {
+        mc.battleMenu.testMode = true;
+        foreach (Area area in mc.areaMenu.areas)
+        {
+            area.enemies.RemoveAll(e => e.level == 1);
+            area.enemies.Insert(0, ContentBuilder.TestAllEncounter);
+        }
     }
 }

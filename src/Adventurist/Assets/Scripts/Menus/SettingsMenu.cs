@@ -26,7 +26,11 @@ public class SettingsMenu : BasicMenu
     {
         playSpeed = speed;
         playSpeedSlider.value = speed;
-        MenuControl.Instance.dataControl.SaveData();
+        //mid-battle the run is saved when the battle ends
+        if (!MenuControl.Instance.battleMenu.gameObject.activeInHierarchy)
+        {
+            MenuControl.Instance.dataControl.SaveData();
+        }
     }
 
     public void LogEntry(string entry)

@@ -8,6 +8,9 @@ public class VictoryMenu : BasicMenu
 
     public void BattleCompleted()
     {
+        //the battle shows under this menu: its turn must not go on (a skill can win while end turn is enabled)
+        MenuControl.Instance.battleMenu.endTurnButton.interactable = false;
+
         AdventureItemEncounter encounter = (AdventureItemEncounter)MenuControl.Instance.adventureMenu.GetCurrentAdventureItem();
         int gold = encounter.level * 5;
 
