@@ -80,7 +80,7 @@ public static class AdventureContent
             }
             else if (level > 1)
             {
-                AddStartingEffect(enemy, ContentBuilder.DistractionEffect, 1);
+                AddStartingEffect(enemy, ContentBuilder.TauntEffect, 1);
             }
             area.enemies.Add(enemy);
         }

@@ -8,7 +8,7 @@ public static class ContentBuilder
     public static Transform Root;
     public static List<Card> AllCards = new List<Card>();
     public static List<Effect> PermanentEffects = new List<Effect>();
-    public static Effect BlockEffect, CounterEffect, DistractionEffect, ThornsEffect, KeenVisionEffect, PathModifierEffect;
+    public static Effect BlockEffect, CounterEffect, DistractionEffect, TauntEffect, ThornsEffect, KeenVisionEffect, PathModifierEffect;
     public static List<Effect> Blessings = new List<Effect>();
     public static Card CurseCard, GiftCard;
     public static List<Card> EnemyCards = new List<Card>();
@@ -80,6 +80,11 @@ public static class ContentBuilder
         CounterEffect = NewEffect<EffectCounter>("Counter", "Counter", "Counters the next card the opponent plays.", true, false);
         DistractionEffect = NewEffect<EffectCounter>("Distraction", "Distraction", "The first card played each turn is countered.", false, false);
         DistractionEffect.gameObject.AddComponent<Distraction>();
+        TauntEffect = NewEffect<Effect>("Taunt", "Taunt", "At the start of the battle the opponent is distracted.", true, false);
+        TauntEffect.gameObject.AddComponent<StartOfGamePerformOtherAbilities>();
+        ApplyEffectBasedOnCharges distract = TauntEffect.gameObject.AddComponent<ApplyEffectBasedOnCharges>();
+        distract.ToOpponent = true;
+        distract.effectTemplate = DistractionEffect;
         ThornsEffect = NewEffect<Effect>("Thorns", "Spiked Hide", "Whenever the opponent plays a card, they take 1 damage.", true, false);
         AddThorns(ThornsEffect, 1, false);
         KeenVisionEffect = NewEffect<Effect>("KeenVision", "Keen Vision", "You may escape ambushes.", true, true);

@@ -28,6 +28,12 @@ public static class GameHost
 
     public static string Execute(string line)
     {
+        seen.Clear();
+        before.Clear();
+        foreach (GameObject root in Engine.Roots)
+        {
+            ScreenPrinter.CollectTexts(root.transform, before);
+        }
         string result = Commands.Run(line.Trim());
         if (Quit)
         {
@@ -37,7 +43,45 @@ public static class GameHost
         {
             return result;
         }
-        return Look();
+        return Look() + Meanwhile();
+    }
+
+    static readonly System.Collections.Generic.List<UnityEngine.UI.Text> before = new System.Collections.Generic.List<UnityEngine.UI.Text>();
+    static readonly System.Collections.Generic.Dictionary<UnityEngine.UI.Text, string> seen = new System.Collections.Generic.Dictionary<UnityEngine.UI.Text, string>();
+
+    // Texts that showed during the command and are gone by its end (damage numbers, "Your turn", "Not enough mana").
+    static string Meanwhile()
+    {
+        System.Collections.Generic.List<UnityEngine.UI.Text> now = new System.Collections.Generic.List<UnityEngine.UI.Text>();
+        foreach (GameObject root in Engine.Roots)
+        {
+            ScreenPrinter.CollectTexts(root.transform, now);
+        }
+        string lines = "";
+        foreach (System.Collections.Generic.KeyValuePair<UnityEngine.UI.Text, string> pair in seen)
+        {
+            if (!now.Contains(pair.Key))
+            {
+                lines += "\n  " + ScreenPrinter.DisplayName(pair.Key.transform) + ": " + ScreenPrinter.Clean(pair.Value);
+            }
+        }
+        return lines.Length > 0 ? "\n-- meanwhile --" + lines : "";
+    }
+
+    static void NoteTexts()
+    {
+        System.Collections.Generic.List<UnityEngine.UI.Text> texts = new System.Collections.Generic.List<UnityEngine.UI.Text>();
+        foreach (GameObject root in Engine.Roots.ToArray())
+        {
+            ScreenPrinter.CollectTexts(root.transform, texts);
+        }
+        foreach (UnityEngine.UI.Text text in texts)
+        {
+            if (!before.Contains(text) && text.GetComponentInParent<VisibleCard>() == null && text.GetComponentInParent<InfoMenu>() == null && text.GetComponentInParent<VisibleEnemyCard>() == null)
+            {
+                seen[text] = text.text;
+            }
+        }
     }
 
     public static string Look()
@@ -56,6 +100,7 @@ public static class GameHost
         try
         {
             Engine.Frame(FrameTime);
+            NoteTexts();
         }
         catch (Exception e)
         {

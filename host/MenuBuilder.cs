@@ -28,10 +28,10 @@ public static partial class MenuBuilder
         mc.singleEffectsMenu = BuildSingleEffectsMenu(root);
         mc.fusedCardsMenu = BuildFusedCardsMenu(mc, root);
         mc.deckListMenu = BuildDeckListMenu(root);
+        mc.progressMenu = BuildProgressMenu(root);
         mc.blackBorderCardsMenu = BuildBlackBorderCardsMenu(root);
         mc.questMenu = BuildQuestMenu(root);
         mc.aftermathMenu = BuildAftermathMenu(root);
-        mc.progressMenu = BuildProgressMenu(root);
         mc.achievementsMenu = BuildAchievementsMenu(root);
         mc.settingsMenu = BuildSettingsMenu(root);
         mc.notificationMenu = BuildNotificationMenu(root);

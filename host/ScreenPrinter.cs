@@ -80,6 +80,24 @@ public class ScreenPrinter
         return plain.Replace("\r", "").Replace("\n", "\n    ");
     }
 
+    // The visible texts of menus, for the host to notice those that show and go within one command.
+    public static void CollectTexts(Transform t, List<Text> texts)
+    {
+        if (!t.gameObject.activeInHierarchy || (t.GetComponent<CanvasGroup>() != null && t.GetComponent<CanvasGroup>().alpha <= 0f))
+        {
+            return;
+        }
+        Text text = t.GetComponent<Text>();
+        if (text != null && Clean(text.text).Length > 0)
+        {
+            texts.Add(text);
+        }
+        foreach (Transform child in t)
+        {
+            CollectTexts(child, texts);
+        }
+    }
+
     void Walk(Transform t, bool inMenu)
     {
         GameObject go = t.gameObject;
@@ -97,6 +115,14 @@ public class ScreenPrinter
         {
             Lines.Add("== " + name + " ==");
             inMenu = true;
+            // a menu covers the ones drawn before it: only its own objects take taps (the info popup covers nothing)
+            if (go.GetComponent<InfoMenu>() == null)
+            {
+                Names.Clear();
+                Cards.Clear();
+                Effects.Clear();
+                Histories.Clear();
+            }
         }
         if (inMenu && !Describe(go, name))
         {
@@ -171,6 +197,11 @@ public class ScreenPrinter
         {
             Lines.Add("<" + name + ">");
             Register(name, go);
+        }
+        Slider slider = go.GetComponent<Slider>();
+        if (slider != null)
+        {
+            Lines.Add(name + ": " + slider.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
         }
         Text text = go.GetComponent<Text>();
         if (text != null && go.name == "Label" && go.transform.parent.GetComponent<Button>() != null)

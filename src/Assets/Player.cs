@@ -210,7 +210,7 @@ public class Player : MonoBehaviour
         currentHP += healed;
 
         BattleMenu battleMenu = MenuControl.Instance.battleMenu;
-        if (battleMenu.gameObject.activeInHierarchy)
+        if (healed > 0 && battleMenu.gameObject.activeInHierarchy)
         {
             battleMenu.ShowIndicator(healed, battleMenu.otherVFXPrefabs[0], this);
         }

@@ -13,7 +13,7 @@ public class AreaMenu : BasicMenu
 
     public void ShowAreaSelection()
     {
-        MenuControl.Instance.HideSubMenus();
+        MenuControl.Instance.adventureMenu.HideMenu();
         ShowMenu();
 
         for (int i = 0; i < areaButtons.Count; i++)
