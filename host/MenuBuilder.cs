@@ -220,7 +220,7 @@ public static partial class MenuBuilder
         Ui.Image(name + "Frame", button.transform);
         GameObject slot = Ui.Obj(name + "Slot", button.transform);
         Ui.Image(name + "Image", slot.transform).gameObject.SetActive(false);
-        Ui.Obj(name + "Ready", button.transform).SetActive(false);
+        Ui.Text("Label", button.transform, "ready").gameObject.SetActive(false);
         return button;
     }
 

@@ -1,13 +1,10 @@
-// Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): Activate only records that it was called.
+// Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): Activate returns the platform; nothing is signed in.
 namespace GooglePlayGames
 {
     public class PlayGamesPlatform
     {
-        public static bool Activated;
-
         public static PlayGamesPlatform Activate()
         {
-            Activated = true;
             return new PlayGamesPlatform();
         }
     }

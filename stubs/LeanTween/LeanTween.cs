@@ -96,12 +96,7 @@ public class LeanTween
 
     public static LTDescr delayedCall(float delayTime, Action callback)
     {
-        return delayedCall(null, delayTime, callback);
-    }
-
-    public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback)
-    {
-        LTDescr d = Add(gameObject, delayTime);
+        LTDescr d = Add(null, delayTime);
         d.onComplete = callback;
         return d;
     }

@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
 
         void Authenticate(Action<bool> callback);
     }
@@ -18,11 +17,6 @@ namespace UnityEngine
     {
         private class LocalUser : ILocalUser
         {
-            public bool authenticated
-            {
-                get { return false; }
-            }
-
             public void Authenticate(Action<bool> callback)
             {
                 if (callback != null)

@@ -6,8 +6,6 @@ namespace Spine
     public class TrackEntry
     {
         public string AnimationName { get; internal set; }
-
-        public bool Loop { get; set; }
     }
 
     public class AnimationState
@@ -18,7 +16,6 @@ namespace Spine
         {
             TrackEntry entry = new TrackEntry();
             entry.AnimationName = animationName;
-            entry.Loop = loop;
             m_Tracks[trackIndex] = entry;
             return entry;
         }

@@ -1,16 +1,14 @@
-// Stand-in for UnityEngine.UI.Slider (Unity UI): a value between minValue and maxValue.
+// Stand-in for UnityEngine.UI.Slider (Unity UI): a value between 0 and 1.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        public float minValue = 0;
-        public float maxValue = 1;
         [SerializeField] private float m_Value;
 
         public virtual float value
         {
             get { return m_Value; }
-            set { m_Value = value < minValue ? minValue : value > maxValue ? maxValue : value; }
+            set { m_Value = value; }
         }
     }
 }

@@ -1,10 +1,8 @@
-// Stand-in for UnityEngine.CanvasGroup (Unity engine): alpha and input blocking for a UI subtree.
+// Stand-in for UnityEngine.CanvasGroup (Unity engine): the alpha of a UI subtree.
 namespace UnityEngine
 {
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Component (Unity engine): a part of a GameObject; forwards the GetComponent helpers and drives the Awake/OnEnable/OnDisable lifecycle.
+// Stand-in for UnityEngine.Component (Unity engine): a part of a GameObject; forwards the GetComponent helpers and drives the Awake lifecycle.
 using System;
 
 namespace UnityEngine
@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         internal GameObject m_GameObject;
         internal bool awoken;
-        internal bool enableCalled;
         internal bool started;
         internal bool dying;
 
@@ -78,7 +77,7 @@ namespace UnityEngine
             get { return !destroyed && !dying && !(m_GameObject is null) && m_GameObject.activeInHierarchy; }
         }
 
-        // Brings Awake/OnEnable/OnDisable up to date with the object's active state.
+        // Brings Awake up to date with the object's active state; stops the coroutines of an inactive object.
         internal void SyncLifecycle()
         {
             if (destroyed)
@@ -91,17 +90,6 @@ namespace UnityEngine
                 awoken = true;
                 Lifecycle.Call(this, "Awake");
                 active = Alive;
-            }
-            bool on = active && IsOn;
-            if (on && !enableCalled)
-            {
-                enableCalled = true;
-                Lifecycle.Call(this, "OnEnable");
-            }
-            else if (!on && enableCalled)
-            {
-                enableCalled = false;
-                Lifecycle.Call(this, "OnDisable");
             }
             if (!Alive && this is MonoBehaviour)
             {

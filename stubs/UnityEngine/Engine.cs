@@ -136,7 +136,7 @@ namespace UnityEngine
             }
         }
 
-        // Destroys at once: OnDisable runs, then the object is flagged destroyed and detached from its parent.
+        // Destroys at once: the object is flagged destroyed and detached from its parent.
         internal static void DestroyNow(Object target)
         {
             if (target is null || target.destroyed)

@@ -6,7 +6,6 @@ namespace UnityEngine
         private static Vector3 s_Position;
         private static bool s_Pressed;
         private static bool s_WasPressed;
-        private static bool s_Down;
         private static bool s_Up;
 
         public static Vector3 mousePosition
@@ -17,11 +16,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button)
         {
             return button == 0 && s_Pressed;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && s_Down;
         }
 
         public static bool GetMouseButtonUp(int button)
@@ -41,14 +35,12 @@ namespace UnityEngine
 
         internal static void NewFrame()
         {
-            s_Down = s_Pressed && !s_WasPressed;
             s_Up = !s_Pressed && s_WasPressed;
             s_WasPressed = s_Pressed;
         }
 
         internal static void EndFrame()
         {
-            s_Down = false;
             s_Up = false;
         }
 
@@ -57,7 +49,6 @@ namespace UnityEngine
             s_Position = new Vector3(0, 0, 0);
             s_Pressed = false;
             s_WasPressed = false;
-            s_Down = false;
             s_Up = false;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's message dispatch (Unity engine): finds and calls Awake/OnEnable/OnDisable/Start/Update by reflection, logging exceptions.
+// Stand-in for Unity's message dispatch (Unity engine): finds and calls Awake/Start/Update by reflection, logging exceptions.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -9,10 +9,5 @@ namespace UnityEngine
         {
             return CoroutineRunner.Start(this, routine);
         }
-
-        public void StopAllCoroutines()
-        {
-            CoroutineRunner.StopAll(this);
-        }
     }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static readonly Dictionary<string, string> s_Values = new Dictionary<string, string>();
+        private static readonly Dictionary<string, int> s_Values = new Dictionary<string, int>();
         private static string s_LoadedFrom;
 
         private static string FilePath
@@ -15,7 +15,7 @@ namespace UnityEngine
             get { return Path.Combine(Application.persistentDataPath, "prefs.txt"); }
         }
 
-        // Values are stored with a type mark: "i:" for ints, "s:" for strings.
+        // One "key=value" a line.
         private static void Load()
         {
             string path = FilePath;
@@ -29,92 +29,34 @@ namespace UnityEngine
             {
                 return;
             }
-            string[] lines = File.ReadAllLines(path);
-            for (int i = 0; i < lines.Length; i++)
+            foreach (string line in File.ReadAllLines(path))
             {
-                int tab = lines[i].IndexOf('\t');
-                if (tab > 0)
+                int equals = line.LastIndexOf('=');
+                int value;
+                if (equals > 0 && int.TryParse(line.Substring(equals + 1), out value))
                 {
-                    s_Values[Unescape(lines[i].Substring(0, tab))] = Unescape(lines[i].Substring(tab + 1));
+                    s_Values[line.Substring(0, equals)] = value;
                 }
             }
-        }
-
-        public static void Save()
-        {
-            Load();
-            StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, string> pair in s_Values)
-            {
-                sb.Append(Escape(pair.Key)).Append('\t').Append(Escape(pair.Value)).Append('\n');
-            }
-            File.WriteAllText(FilePath, sb.ToString());
-        }
-
-        private static string Escape(string s)
-        {
-            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '\\' && i + 1 < s.Length)
-                {
-                    i++;
-                    sb.Append(s[i] == 't' ? '\t' : s[i] == 'n' ? '\n' : s[i] == 'r' ? '\r' : s[i]);
-                }
-                else
-                {
-                    sb.Append(s[i]);
-                }
-            }
-            return sb.ToString();
-        }
-
-        public static bool HasKey(string key)
-        {
-            Load();
-            return s_Values.ContainsKey(key);
         }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             Load();
-            string v;
-            int result;
-            if (s_Values.TryGetValue(key, out v) && v.StartsWith("i:") && int.TryParse(v.Substring(2), out result))
-            {
-                return result;
-            }
-            return defaultValue;
+            int value;
+            return s_Values.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
         {
             Load();
-            s_Values[key] = "i:" + value;
-            Save();
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            Load();
-            string v;
-            if (s_Values.TryGetValue(key, out v) && v.StartsWith("s:"))
+            s_Values[key] = value;
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, int> pair in s_Values)
             {
-                return v.Substring(2);
+                sb.Append(pair.Key).Append('=').Append(pair.Value).Append('\n');
             }
-            return defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Load();
-            s_Values[key] = "s:" + value;
-            Save();
+            File.WriteAllText(FilePath, sb.ToString());
         }
     }
 }

@@ -24,11 +24,6 @@ namespace UnityEngine
             return minInclusive + (float)s_Random.NextDouble() * (maxInclusive - minInclusive);
         }
 
-        public static float value
-        {
-            get { return (float)s_Random.NextDouble(); }
-        }
-
         public static Vector3 insideUnitSphere
         {
             get

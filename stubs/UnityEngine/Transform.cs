@@ -70,11 +70,6 @@ namespace UnityEngine
 
         public void SetParent(Transform p)
         {
-            SetParent(p, true);
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
             if (destroyed || ReferenceEquals(p, m_Parent))
             {
                 return;
