@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public static class GameHost
@@ -29,11 +31,7 @@ public static class GameHost
     public static string Execute(string line)
     {
         seen.Clear();
-        before.Clear();
-        foreach (GameObject root in Engine.Roots)
-        {
-            ScreenPrinter.CollectTexts(root.transform, before);
-        }
+        before = VisibleTexts();
         string result = Commands.Run(line.Trim());
         if (Quit)
         {
@@ -46,19 +44,15 @@ public static class GameHost
         return Look() + Meanwhile();
     }
 
-    static readonly System.Collections.Generic.List<UnityEngine.UI.Text> before = new System.Collections.Generic.List<UnityEngine.UI.Text>();
-    static readonly System.Collections.Generic.Dictionary<UnityEngine.UI.Text, string> seen = new System.Collections.Generic.Dictionary<UnityEngine.UI.Text, string>();
+    static List<Text> before = new List<Text>();
+    static readonly Dictionary<Text, string> seen = new Dictionary<Text, string>();
 
     // Texts that showed during the command and are gone by its end (damage numbers, "Your turn", "Not enough mana").
     static string Meanwhile()
     {
-        System.Collections.Generic.List<UnityEngine.UI.Text> now = new System.Collections.Generic.List<UnityEngine.UI.Text>();
-        foreach (GameObject root in Engine.Roots)
-        {
-            ScreenPrinter.CollectTexts(root.transform, now);
-        }
+        List<Text> now = VisibleTexts();
         string lines = "";
-        foreach (System.Collections.Generic.KeyValuePair<UnityEngine.UI.Text, string> pair in seen)
+        foreach (KeyValuePair<Text, string> pair in seen)
         {
             if (!now.Contains(pair.Key))
             {
@@ -68,14 +62,19 @@ public static class GameHost
         return lines.Length > 0 ? "\n-- meanwhile --" + lines : "";
     }
 
-    static void NoteTexts()
+    static List<Text> VisibleTexts()
     {
-        System.Collections.Generic.List<UnityEngine.UI.Text> texts = new System.Collections.Generic.List<UnityEngine.UI.Text>();
+        List<Text> texts = new List<Text>();
         foreach (GameObject root in Engine.Roots.ToArray())
         {
             ScreenPrinter.CollectTexts(root.transform, texts);
         }
-        foreach (UnityEngine.UI.Text text in texts)
+        return texts;
+    }
+
+    static void NoteTexts()
+    {
+        foreach (Text text in VisibleTexts())
         {
             if (!before.Contains(text) && text.GetComponentInParent<VisibleCard>() == null && text.GetComponentInParent<InfoMenu>() == null && text.GetComponentInParent<VisibleEnemyCard>() == null)
             {
