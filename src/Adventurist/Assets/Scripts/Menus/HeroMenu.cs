@@ -148,6 +148,11 @@ public class HeroMenu : BasicMenu
         turnsUsed = 0;
         isAlive = true;
 
+        foreach (FusedCard fusedCard in MenuControl.Instance.fusedCardsMenu.fusedCards)
+        {
+            Destroy(fusedCard.gameObject);
+        }
+        MenuControl.Instance.fusedCardsMenu.fusedCards.Clear();
         MenuControl.Instance.fusedCardsMenu.fusions = 0;
         MenuControl.Instance.shopMenu.purchases = 0;
         MenuControl.Instance.shopMenu.upgrades = 0;
