@@ -146,9 +146,10 @@ public class Player : MonoBehaviour
     public void GainAnEffect(Card sourceCard, Effect sourceEffect, Effect effectTemplate, int charges, bool permanent)
     {
         Effect effect = null;
-        if (charges > 0 && GetEffectsLikeTemplate(effectTemplate).Count > 0)
+        List<Effect> sameTemplate = GetEffectsLikeTemplate(effectTemplate);
+        if (charges > 0 && sameTemplate.Count > 0)
         {
-            effect = GetEffectsLikeTemplate(effectTemplate)[0];
+            effect = sameTemplate[0];
             effect.charges += charges;
         }
         else

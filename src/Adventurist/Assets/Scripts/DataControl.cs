@@ -177,10 +177,7 @@ public class DataControl : MonoBehaviour
             areaMenu.currentAreaComplete = save.currentAreaComplete;
 
             AdventureMenu adventureMenu = menuControl.adventureMenu;
-            foreach (string id in save.adventureItems)
-            {
-                adventureMenu.adventureItems.Add(GetAdventureItem(id));
-            }
+            adventureMenu.adventureItems.AddRange(GetAdventureItems(save.adventureItems));
             adventureMenu.initialItemsCount = save.initialItemsCount;
             adventureMenu.shopCards0.AddRange(GetCards(save.shopCards0));
             adventureMenu.shopCards1.AddRange(GetCards(save.shopCards1));
@@ -257,24 +254,22 @@ public class DataControl : MonoBehaviour
         return cards;
     }
 
-    AdventureItem GetAdventureItem(string id)
+    List<AdventureItem> GetAdventureItems(List<string> ids)
     {
-        List<AdventureItem> items = new List<AdventureItem>();
-        items.AddRange(MenuControl.Instance.adventureMenu.allAdventureItems);
-        items.Add(MenuControl.Instance.adventureMenu.finalBossEncounter);
+        List<AdventureItem> allItems = new List<AdventureItem>();
+        allItems.AddRange(MenuControl.Instance.adventureMenu.allAdventureItems);
+        allItems.Add(MenuControl.Instance.adventureMenu.finalBossEncounter);
         foreach (Area area in MenuControl.Instance.areaMenu.areas)
         {
-            items.AddRange(area.enemies);
-            items.AddRange(area.bosses);
+            allItems.AddRange(area.enemies);
+            allItems.AddRange(area.bosses);
         }
 
-        foreach (AdventureItem item in items)
+        List<AdventureItem> items = new List<AdventureItem>();
+        foreach (string id in ids)
         {
-            if (item.uniqueID == id)
-            {
-                return item;
-            }
+            items.Add(allItems.Find(item => item.uniqueID == id));
         }
-        return null;
+        return items;
     }
 }
