@@ -183,4 +183,22 @@ public class AdventureTests
         Assert.Equal(saved, File.ReadAllText(savePath));
         Assert.Contains("\"fusedCardHalves\":[\"WarriorSlash1\",\"WarriorSecondWind1\"]", saved);
     }
+
+    [Fact]
+    public void LeavingHeroCreationKeepsTheRunInProgressThroughAQuit()
+    {
+        GameDriver.Start();
+        string map = GameDriver.StartRun(0, 1, 1);
+        GameDriver.Do("tap ShowMainMenuButton", "tap StartNewGameButton", "tap Race1", "tap ShowMainMenuButton");
+        Assert.Equal(map, GameDriver.Do("tap ContinueButton"));
+
+        GameDriver.Do("tap Item0", "tap PlayerSkippedItemButton", "quit");
+        Assert.Contains("\"heroClassIndex\":1,\"heroRaceIndex\":0,\"heroPathIndex\":1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
+        GameDriver.Start(false);
+        GameDriver.Do("tap ContinueButton");
+        AdventureMenu adventure = Mc.adventureMenu;
+        adventure.adventureItems.Insert(0, adventure.allAdventureItems.Find(item => item.uniqueID == "Shop"));
+        adventure.RenderButtons();
+        Assert.Contains("card 6: ", GameDriver.Do("tap Item0", "tap ConfirmItemButton"));
+    }
 }

@@ -31,13 +31,17 @@ public class HeroMenu : BasicMenu
     public float difficultyModifier;
     public int seed;
 
+    HeroClass chosenClass;
+    HeroRace chosenRace;
+    HeroPath chosenPath;
+
     public override void ShowMenu()
     {
         base.ShowMenu();
 
-        heroClass = null;
-        heroRace = null;
-        heroPath = null;
+        chosenClass = null;
+        chosenRace = null;
+        chosenPath = null;
         descriptionText.text = "";
 
         RenderGrid(raceGrid, heroRaces.Count, "Race", (int i) => heroRaces[i].sprite, (int i) => heroRaces[i].GetName(), (int i) => SelectRace(heroRaces[i]));
@@ -69,22 +73,22 @@ public class HeroMenu : BasicMenu
     {
         for (int i = 0; i < raceGrid.childCount; i++)
         {
-            raceGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroRaces[i] == heroRace);
+            raceGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroRaces[i] == chosenRace);
         }
         for (int i = 0; i < classGrid.childCount; i++)
         {
-            classGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroClasses[i] == heroClass);
+            classGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroClasses[i] == chosenClass);
         }
         for (int i = 0; i < pathGrid.childCount; i++)
         {
-            pathGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroPaths[i] == heroPath);
+            pathGrid.GetChild(i).GetChild(0).gameObject.SetActive(heroPaths[i] == chosenPath);
         }
-        startButton.interactable = heroRace != null && heroClass != null && heroPath != null;
+        startButton.interactable = chosenRace != null && chosenClass != null && chosenPath != null;
     }
 
     public void SelectRace(HeroRace race)
     {
-        heroRace = race;
+        chosenRace = race;
         descriptionText.text = "<b>" + race.GetName() + "</b>\n" + race.GetDescription();
         RenderSelection();
         MenuControl.Instance.PlaySound("ButtonClick");
@@ -92,7 +96,7 @@ public class HeroMenu : BasicMenu
 
     public void SelectClass(HeroClass selectedClass)
     {
-        heroClass = selectedClass;
+        chosenClass = selectedClass;
         descriptionText.text = "<b>" + selectedClass.GetName() + "</b>\n" + selectedClass.GetDescription();
         RenderSelection();
         MenuControl.Instance.PlaySound("ButtonClick");
@@ -100,7 +104,7 @@ public class HeroMenu : BasicMenu
 
     public void SelectPath(HeroPath path)
     {
-        heroPath = path;
+        chosenPath = path;
         descriptionText.text = "<b>" + path.GetName() + "</b>\n" + path.GetDescription();
         RenderSelection();
         MenuControl.Instance.PlaySound("ButtonClick");
@@ -109,6 +113,9 @@ public class HeroMenu : BasicMenu
     public void StartAdventure()
     {
         seed = Environment.TickCount;
+        heroClass = chosenClass;
+        heroRace = chosenRace;
+        heroPath = chosenPath;
 
         Player player = MenuControl.Instance.battleMenu.player;
         player.maxHP = heroClass.maxHP + heroRace.bonusHP;
