@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -254,6 +255,7 @@ public class BattleTests
 
         s = Do("tap ConfirmButton");
         Assert.Equal((4, 5), (Mc.heroMenu.currentLevel, Mc.heroMenu.currentXP));
+        Assert.Contains("\"currentLevel\":4,\"currentXP\":5", File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
         Assert.Equal((55, 55), (B.player.maxHP, B.player.currentHP));
         Assert.Equal(deck + 2, B.player.allOwnedCards.Count);
         Assert.Contains(chosen, B.player.allOwnedCards);

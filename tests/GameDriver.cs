@@ -1,18 +1,24 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 // Drives the game through the host as a player would: a fresh data folder, the loading scene, typed commands.
+// A test fails when the game logs an error.
 static class GameDriver
 {
+    static StringWriter log = new StringWriter();
+
     public static string Start(bool freshData = true)
     {
         if (freshData)
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "adventurist-tests", Guid.NewGuid().ToString()));
         }
+        Console.SetError(log = new StringWriter());
         Engine.Reset();
         GameHost.Start();
+        AssertNoError();
         return GameHost.Look();
     }
 
@@ -22,8 +28,19 @@ static class GameDriver
         foreach (string command in commands)
         {
             screen = GameHost.Execute(command);
+            AssertNoError();
         }
         return screen;
+    }
+
+    static void AssertNoError()
+    {
+        string text = "\n" + log;
+        int at = text.IndexOf("\nError: ");
+        if (at >= 0)
+        {
+            Assert.Fail("The game logged an error:" + text.Substring(at));
+        }
     }
 
     // From the main menu to the first area's map, with a fixed seed.

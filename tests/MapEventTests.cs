@@ -83,6 +83,26 @@ public class MapEventTests
     }
 
     [Fact]
+    public void BuyingTheLastCardLeavesTheShopAndItStaysGoneAfterAQuit()
+    {
+        NewRun();
+        Mc.heroMenu.gold = 135;
+        Open("Shop");
+        int items = Mc.adventureMenu.adventureItems.Count;
+        string screen = null;
+        for (int i = 0; i < 6; i++)
+        {
+            screen = GameDriver.Do("tap card 1", "tap ConfirmButton");
+        }
+        AssertBackOnMapWithout("Shop", items - 1, screen);
+        Assert.Equal((0, 14), (Mc.heroMenu.gold, Deck.Count));
+
+        GameDriver.Do("quit");
+        GameDriver.Start(false);
+        AssertBackOnMapWithout("Shop", items - 1, GameDriver.Do("tap ContinueButton"));
+    }
+
+    [Fact]
     public void TheTreasureGivesOneOfItsThreeCardsFreeAndIsGone()
     {
         NewRun();

@@ -88,7 +88,7 @@ public class Player : MonoBehaviour
 
     public void LoseInitialActions(int amount)
     {
-        initialActions -= amount;
+        initialActions = Mathf.Max(0, initialActions - amount);
     }
 
     public void GainInitialCardDraws(int amount)

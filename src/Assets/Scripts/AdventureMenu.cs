@@ -449,9 +449,10 @@ public class AdventureMenu : BasicMenu
 
     public void ConfirmItem()
     {
-        adventureItems[selectedIndex].PerformItem(selectedIndex);
+        AdventureItem item = adventureItems[selectedIndex];
+        item.PerformItem(selectedIndex);
 
-        MenuControl.Instance.PlayClip(adventureItems[selectedIndex].audioClip, 0.3f);
+        MenuControl.Instance.PlayClip(item.audioClip, 0.3f);
 
         MenuControl.Instance.PlaySound("ButtonClick");
     }

@@ -251,6 +251,7 @@ public class HeroMenu : BasicMenu
         {
             AddSkill(skill);
         }
+        MenuControl.Instance.dataControl.SaveData();
     }
 
     public int ActionsGainedAtLevel(int level)

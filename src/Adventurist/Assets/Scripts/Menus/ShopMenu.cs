@@ -140,9 +140,12 @@ public class ShopMenu : BasicMenu
             purchases++;
             heroMenu.AddCardToDeck(card);
             cards.Remove(card);
-            MenuControl.Instance.dataControl.SaveData();
-            RenderShop();
-            return;
+            if (cards.Count > 0)
+            {
+                MenuControl.Instance.dataControl.SaveData();
+                RenderShop();
+                return;
+            }
         }
 
         if (shopMode == ShopMode.Treasure)
