@@ -9,6 +9,8 @@ public static class Commands
     // A tap on a dropdown picks its next option, as opening it and choosing would. The stand-in dropdown
     // keeps no option list; the game's one dropdown (HeroMenu's game mode: 0 normal, 1 daily challenge) has two.
     public const int DropdownOptions = 2;
+    // A scroll moves a scroll view's content by the height of its window, as BlackBorderCardsMenu's Update reckons it.
+    public const float ScrollHeight = 900f;
 
     static GameObject held;
 
@@ -62,7 +64,11 @@ public static class Commands
         {
             return Drag(words);
         }
-        return "Unknown command: " + line + " (commands: look, tap, hold, release, drag card N up|down, wait S, quit)";
+        if (command == "scroll")
+        {
+            return Scroll(words);
+        }
+        return "Unknown command: " + line + " (commands: look, tap, hold, release, drag card N up|down, scroll down|up, wait S, quit)";
     }
 
     static GameObject FindTarget(string[] words, ScreenPrinter screen, out string error)
@@ -184,6 +190,29 @@ public static class Commands
         GameHost.Frame();
         Input.SetMouseButton(false);
         SendUp(card.gameObject);
+        GameHost.RunUntilIdle();
+        return null;
+    }
+
+    static string Scroll(string[] words)
+    {
+        if (words.Length != 2 || (words[1] != "down" && words[1] != "up"))
+        {
+            return "Usage: scroll down|up";
+        }
+        if (GameHost.InputBlocked())
+        {
+            return "Input is blocked; nothing happens.";
+        }
+        GameObject found = ScreenPrinter.Scan().Find("ContentPanel");
+        if (found == null)
+        {
+            return "Nothing to scroll here.";
+        }
+        RectTransform content = found.GetComponent<RectTransform>();
+        float y = content.anchoredPosition.y + (words[1] == "down" ? ScrollHeight : -ScrollHeight);
+        y = Math.Clamp(y, 0f, Math.Max(0f, content.rect.height - ScrollHeight));
+        content.anchoredPosition = new Vector2(content.anchoredPosition.x, y);
         GameHost.RunUntilIdle();
         return null;
     }

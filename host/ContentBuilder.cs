@@ -96,7 +96,41 @@ public static class ContentBuilder
         Effect wrath = NewEffect<Effect>("BlessingOfWrath", "Blessing of Wrath", "Whenever the enemy plays a card, it takes 2 damage.", true, true);
         AddThorns(wrath, 2, false);
         Blessings.Add(wrath);
-        Blessings.Add(NewEffect<Effect>("BlessingOfFortune", "Blessing of Fortune", "Fortune smiles on you.", true, true));
+        Effect fortune = NewEffect<Effect>("BlessingOfFortune", "Blessing of Fortune", "At the start of your turn, draw a card.", true, true);
+        fortune.gameObject.AddComponent<StartOfPlayersTurnPerformOtherAbilities>();
+        fortune.gameObject.AddComponent<DrawCards>().cardsToDraw = 1;
+        Blessings.Add(fortune);
+    }
+
+    // The Mage's hexes. Hexcraft's charges go back to one each turn and grow by two for each Spell played;
+    // at the end of the turn the enemy gains half of them (one for each Spell) of each hex.
+    static Effect Hexcraft()
+    {
+        Effect poison = NewEffect<Effect>("Poison", "Poison", "At the start of its turn, it takes 1 damage for each charge.", false, false);
+        poison.gameObject.AddComponent<StartOfPlayersTurnPerformOtherAbilities>();
+        poison.gameObject.AddComponent<DamageEqualToCharges>().selfDamage = true;
+        Effect frailty = NewEffect<Effect>("Frailty", "Frailty", "Whenever it plays a card, it takes 1 damage.", false, false);
+        AddThorns(frailty, 1, true);
+        Effect confusion = NewEffect<Effect>("Confusion", "Confusion", "At the start of its turn, it discards a card at random.", false, false);
+        confusion.gameObject.AddComponent<StartOfPlayersTurnPerformOtherAbilities>();
+        DiscardCards discard = confusion.gameObject.AddComponent<DiscardCards>();
+        discard.cardsToDiscard = 1;
+        discard.selfDiscard = true;
+
+        Effect hexcraft = NewEffect<Effect>("Hexcraft", "Hexcraft", "At the end of your turn, the enemy gains Poison, Frailty and Confusion, a charge of each for every Spell you played this turn.", true, true);
+        AlterChargesOnPlayCards spells = hexcraft.gameObject.AddComponent<AlterChargesOnPlayCards>();
+        spells.tagToMatch = CardTag.Spell;
+        spells.chargesToChange = 2;
+        spells.resetToOneStartOfTurn = true;
+        hexcraft.gameObject.AddComponent<EndOfPlayersTurnPerformOtherAbilities>();
+        foreach (Effect hex in new[] { poison, frailty, confusion })
+        {
+            ApplyEffectBasedOnCharges apply = hexcraft.gameObject.AddComponent<ApplyEffectBasedOnCharges>();
+            apply.ToOpponent = true;
+            apply.effectTemplate = hex;
+            apply.multiplier = 0.5f;
+        }
+        return hexcraft;
     }
 
     static void BuildLoot()
@@ -107,14 +141,17 @@ public static class ContentBuilder
         potion.gameObject.AddComponent<Consume>();
 
         Card firePotion = Cards.Damage("FirePotion", "Fire Potion", 1, 8, 0, 0, CardTag.Loot, CardTag.Potion);
+        firePotion.descriptions[0] += " Consumed.";
         firePotion.gameObject.AddComponent<Consume>();
 
         Card charm = Cards.Draw("LuckyCharm", "Lucky Charm", 1, 2, 0, 0, CardTag.Loot, CardTag.Artifact);
+        charm.descriptions[0] += " Exhausted.";
         charm.gameObject.AddComponent<Exhaust>();
         Cards.Damage("WarHorn", "War Horn", 1, 3, 1, 0, CardTag.Loot, CardTag.Artifact);
 
         CurseCard = Cards.New("CurseOfGreed", "Curse of Greed", "Does nothing.", 1, 0, 1, CardTag.Curse);
         GiftCard = Cards.Draw("OldMap", "Old Map", 1, 2, 0, 1, CardTag.Quest);
+        GiftCard.descriptions[0] += " Exhausted.";
         GiftCard.gameObject.AddComponent<Exhaust>();
     }
 
@@ -176,11 +213,13 @@ public static class ContentBuilder
         Effect fury = NewEffect<Effect>("BattleFury", "Battle Fury", "Whenever the enemy plays a card, it takes 1 damage.", true, true);
         AddThorns(fury, 1, false);
         warrior.levelEffects.Add(fury);
-        warrior.levelEffectLevels.Add(3);
+        warrior.levelEffectLevels.Add(4);
         warrior.skills.Add(Skills.Battle("Whirlwind", "Whirlwind", 5, 2));
         warrior.skillLevels.Add(1);
         warrior.skills.Add(Skills.Map("FirstAid", "First Aid", 10, 1));
         warrior.skillLevels.Add(1);
+        warrior.skills.Add(Skills.Map("Bandage", "Bandage", 15, 2));
+        warrior.skillLevels.Add(4);
         return warrior;
     }
 
@@ -189,9 +228,7 @@ public static class ContentBuilder
         HeroClass mage = NewClass("Mage", "Mage", 30, 4, 3, 1);
         AddClassCards(mage, new[] { "Firebolt", "ManaTap", "Insight" }, new[] { "Firebolt", "Mana Tap", "Arcane Insight" }, new[] { 3, 4, 2 });
         mage.levelCards.Add(Cards.Damage("MageMeteor", "Meteor", 4, 12, 3, 0, CardTag.Spell, CardTag.Blue));
-        Effect feedback = NewEffect<Effect>("ArcaneFeedback", "Arcane Feedback", "Whenever the enemy plays a card, it takes 1 damage.", true, true);
-        AddThorns(feedback, 1, false);
-        mage.levelEffects.Add(feedback);
+        mage.levelEffects.Add(Hexcraft());
         mage.levelEffectLevels.Add(3);
         mage.skills.Add(Skills.Battle("ArcaneBlast", "Arcane Blast", 6, 2));
         mage.skillLevels.Add(1);
@@ -241,8 +278,9 @@ public static class ContentBuilder
         {
             scout.pathCards.Add(Cards.Damage("ScoutQuickShot" + level, "Quick Shot " + Roman[level - 1], level, 2 * level, 0, 1, CardTag.Attack, CardTag.Green));
             Card scouting = Cards.Draw("ScoutAhead" + level, "Scout Ahead " + Roman[level - 1], level, level, 0, 1, CardTag.Action, CardTag.Green);
+            scouting.descriptions[0] += " The enemy discards " + level + " card(s).";
             DiscardCards discard = scouting.gameObject.AddComponent<DiscardCards>();
-            discard.cardsToDiscard = 1;
+            discard.cardsToDiscard = level;
             discard.selfDiscard = false;
             scout.pathCards.Add(scouting);
         }

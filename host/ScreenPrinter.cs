@@ -198,6 +198,10 @@ public class ScreenPrinter
             Lines.Add("<" + name + ">");
             Register(name, go);
         }
+        else if (name == "ContentPanel")
+        {
+            Register(name, go);
+        }
         Slider slider = go.GetComponent<Slider>();
         if (slider != null)
         {

@@ -248,7 +248,7 @@ public class BattleTests
         Assert.Contains("== LevelUpMenu ==", s);
         Assert.Contains("card 3:", s);
         Assert.Contains("[ConfirmButton] (disabled)", s);
-        Assert.Contains("Card: Berserk", s);
+        Assert.Contains("+Effect: Battle Fury\n    +Card: Berserk\n    +Skill: Bandage", s);
         Assert.Equal(20, Mc.adventureMenu.adventureItems.Count);
         Card chosen = Mc.levelUpMenu.cards[0];
         Assert.Matches("card 1: " + chosen.GetCardName() + " [^\n]*\\[highlighted\\]", Do("tap card 1"));
@@ -260,6 +260,8 @@ public class BattleTests
         Assert.Equal(deck + 2, B.player.allOwnedCards.Count);
         Assert.Contains(chosen, B.player.allOwnedCards);
         Assert.Contains("== ChangePathMenu ==\n[HeroButton0] (selected)\n[HeroButton1]", s);
+        Assert.Contains("[Skill2Button] ready", s);
+        Assert.Contains(B.player.currentEffects, e => e.GetCardName() == "Battle Fury");
         Assert.Contains("== AdventureMenu ==", s);
         Do("tap HeroButton1", "tap ConfirmPathButton");
         Assert.Equal("Scout", Mc.heroMenu.heroPath.GetName());

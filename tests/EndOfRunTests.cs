@@ -136,8 +136,7 @@ public class EndOfRunTests
         Assert.Contains("Special edition cards earned: 30", screen);
         Assert.Contains("card 24: ", screen);
         Assert.DoesNotContain("card 25: ", screen);
-        Mc.blackBorderCardsMenu.contentPanel.anchoredPosition = new Vector2(0, 2000);
-        screen = GameDriver.Do("wait 0.1");
+        screen = GameDriver.Do("scroll down", "scroll down");
         Assert.Contains("card 30: ", screen);
         screen = GameDriver.Do("hold card 1");
         Assert.Contains("== InfoMenu ==", screen);
@@ -176,21 +175,29 @@ public class EndOfRunTests
     public void EachAchievementKindIsEarnedOnlyWhenItsConditionHoldsAtTheEndOfARun()
     {
         GameDriver.Start();
+        GameDriver.StartRun(0, 1, 1);
         Player hero = Mc.battleMenu.player;
         Player enemy = Mc.battleMenu.enemyPlayer;
         ProgressMenu progress = Mc.progressMenu;
         Func<string, bool> earned = id => Mc.achievementsMenu.achievements.First(a => a.uniqueID == id).EvaluateAchievementCompleted();
         Func<bool> allEarned = () => Mc.achievementsMenu.achievements.All(a => a.EvaluateAchievementCompleted());
+        Func<string, string> play = name => "drag card " + (ScreenPrinter.Scan().Cards.FindIndex(c => c.card.GetCardName() == name) + 1) + " up";
+
+        // a Mage with Hexcraft (its level 3 effect) hexes the enemy with Spells, and Scout Ahead III empties its hand
+        hero.GainAnEffect(null, null, Mc.heroMenu.heroClass.levelEffects[0], 0, true);
+        hero.allOwnedCards.Clear();
+        hero.allOwnedCards.AddRange(new[] { "MageFirebolt1", "MageFirebolt1", "ScoutAhead3" }.Select(id => Mc.heroMenu.allCards.First(c => c.uniqueID == id)));
+        Mc.battleMenu.battleTutorialFinished = true;
+        GameDriver.Do("tap Item0", "tap ConfirmItemButton");
+        enemy.currentHP = 100;
+        GameDriver.Do(play("Firebolt I"), play("Firebolt I"), "tap EndTurnButton");
+        Assert.Equal(new[] { "Poison", "Frailty", "Confusion" }, enemy.currentEffects.Select(e => e.GetCardName()));
+        Assert.DoesNotContain("enemy card", GameDriver.Do(play("Scout Ahead III")));
 
         // every condition holds at the end of the final area
         Mc.areaMenu.areasVisited = 4;
         Mc.areaMenu.currentAreaComplete = true;
         progress.dailyChallengeCompletions.AddRange(new[] { 10, 11, 12 });
-        for (int i = 0; i < 3; i++)
-        {
-            enemy.currentEffects.Add(new GameObject("Hex").AddComponent<Effect>());
-            enemy.currentEffects[i].isBeneficial = false;
-        }
         progress.classCompletions[0] = 1;
         progress.classCompletions[1] = 1;
         Mc.heroMenu.currentLevel = 7;
