@@ -15,13 +15,6 @@ public static class Ui
         return go;
     }
 
-    public static GameObject Hidden(string name, Transform parent)
-    {
-        GameObject go = Obj(name, parent);
-        go.SetActive(false);
-        return go;
-    }
-
     public static T Add<T>(string name, Transform parent) where T : Component
     {
         return Obj(name, parent).AddComponent<T>();

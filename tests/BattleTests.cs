@@ -156,12 +156,12 @@ public class BattleTests
         Assert.Equal(3, s.Split("enemy card (hidden)").Length - 1);
         Assert.Equal((2, B.player), (enemy.currentActions, B.currentPlayer));
 
-        B.player.TakeDamageFrom(null, null, null, DamageType.Necrotic, 3);
-        Assert.True(B.gameCamera.GetComponent<CameraShake>().shakeDuration > 0);
-        B.player.HealHP(null, null, 10);
-        s = GameHost.Look();
-        Assert.Contains("DamageIndicator0: 3", s);
-        Assert.Contains("HealIndicator0: 7", s);
+        Assert.Contains("DamageIndicator0: 2", s);
+        Assert.Equal(2.5f * Mathf.Pow(1.05f, 2), B.gameCamera.GetComponent<CameraShake>().shakeAmount);
+
+        s = Do("drag card " + (ScreenPrinter.Scan().Cards.FindIndex(c => c.card.GetCardName() == "Second Wind I") + 1) + " up");
+        Assert.Contains("PlayerHPText: 45/45", s);
+        Assert.Contains("HealIndicator0: 4", s);
     }
 
     [Fact]
@@ -224,7 +224,7 @@ public class BattleTests
         Assert.Contains("SummaryText: +50 XP\n    +20 Gold\n    Special edition card earned: " + special.GetCardName(), s);
         Assert.Equal((50, 20), (Mc.heroMenu.currentXP, Mc.heroMenu.gold));
         Assert.True(Mc.areaMenu.currentAreaComplete);
-        Assert.Equal(1, B.player.allOwnedSkills[0].currentCooldown);
+        Assert.Equal((1, 0), (B.player.allOwnedSkills[0].currentCooldown, B.player.allOwnedSkills[1].currentCooldown));
         Assert.Contains("[EndTurnButton] (disabled)", s); // a skill won: the turn must not go on
         Assert.Equal("Crossroads", Assert.Single(B.player.currentEffects).GetCardName());
 

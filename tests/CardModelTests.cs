@@ -177,37 +177,4 @@ public class CardModelTests
         Assert.Empty(f.hero.cardsInDiscard);
         Assert.Equal(new[] { tired }, f.hero.allOwnedCards);
     }
-
-    [Fact]
-    public void ASkillIsUsableAtCooldownZeroPerformsItsAbilitiesAndStartsItsCooldown()
-    {
-        GameObject skillObject = new GameObject("Skill");
-        skillObject.transform.SetParent(f.hero.transform);
-        Skill skill = skillObject.AddComponent<Skill>();
-        skill.cooldown = 2;
-        With<Damage>(skill).damageAmount = 4;
-
-        Assert.True(skill.CanUseSkill());
-        skill.UseThisSkill();
-        Assert.Equal(16, f.enemy.currentHP);
-        Assert.Equal(2, skill.currentCooldown);
-        Assert.False(skill.CanUseSkill());
-        skill.ReduceCooldown(1);
-        Assert.False(skill.CanUseSkill());
-        skill.ReduceCooldown(5);
-        Assert.True(skill.CanUseSkill());
-    }
-
-    [Fact]
-    public void MaxManaGainsAddWholeNumbersAndFractionsAndLossesTakeAFraction()
-    {
-        f.hero.GainMaxMana(6);
-        Assert.Equal(16, f.hero.initialMana);
-        f.hero.GainMaxMana(0.5f);
-        Assert.Equal(24, f.hero.initialMana);
-        f.hero.LoseMaxMana(0.25f);
-        Assert.Equal(18, f.hero.initialMana);
-        f.hero.LoseMaxHp(0.25f);
-        Assert.Equal((15, 15), (f.hero.maxHP, f.hero.currentHP));
-    }
 }

@@ -249,7 +249,7 @@ public class MapEventTests
     [InlineData("FindArtifactOrPotion", "", "Option1Button", "card 1: Fire Potion", "+Fire Potion")]
     [InlineData("FullHealOrGoldXP", "", "Option1Button", "[Option1Button] Work for 6 gold and 51 XP", "gold+6 xp+51")]
     [InlineData("FullHealOrGoldXP", "", "Option2Button", "[Option2Button] Rest and heal fully", "hp+25")]
-    [InlineData("GainActionLoseLife", "", "Option1Button", "[Option1Button] Accept", "maxhp-11 actions+1")]
+    [InlineData("GainActionLoseLife", "fullhp", "Option1Button", "[Option1Button] Accept", "hp-11 maxhp-11 actions+1")]
     [InlineData("GainActionLoseMana", "", "Option1Button", "[Option1Button] Accept", "mana-5 actions+1")]
     [InlineData("GainDrawLoseAction", "", "Option1Button", "[Option1Button] Accept", "actions-1 draws+1")]
     [InlineData("GainManaLoseAction", "", "Option1Button", "[Option1Button] Accept", "mana+6 actions-1")]
@@ -261,7 +261,7 @@ public class MapEventTests
     {
         NewRun(setup == "scout" ? 1 : 0);
         Player player = Mc.battleMenu.player;
-        (Mc.heroMenu.gold, player.currentHP, player.initialMana) = (setup == "gold0" ? 0 : 10, 20, 10);
+        (Mc.heroMenu.gold, player.currentHP, player.initialMana) = (setup == "gold0" ? 0 : 10, setup == "fullhp" ? player.maxHP : 20, 10);
         if (setup == "2cards" || setup == "nocards")
         {
             Deck.RemoveRange(0, setup == "2cards" ? 6 : 8);
