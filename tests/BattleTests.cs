@@ -159,7 +159,7 @@ public class BattleTests
         Assert.Contains("DamageIndicator0: 2", s);
         Assert.Equal(2.5f * Mathf.Pow(1.05f, 2), B.gameCamera.GetComponent<CameraShake>().shakeAmount);
 
-        s = Do("drag card " + (ScreenPrinter.Scan().Cards.FindIndex(c => c.card.GetCardName() == "Second Wind I") + 1) + " up");
+        s = GameDriver.Play("Second Wind I");
         Assert.Contains("PlayerHPText: 45/45", s);
         Assert.Contains("HealIndicator0: 4", s);
     }

@@ -181,7 +181,6 @@ public class EndOfRunTests
         ProgressMenu progress = Mc.progressMenu;
         Func<string, bool> earned = id => Mc.achievementsMenu.achievements.First(a => a.uniqueID == id).EvaluateAchievementCompleted();
         Func<bool> allEarned = () => Mc.achievementsMenu.achievements.All(a => a.EvaluateAchievementCompleted());
-        Func<string, string> play = name => "drag card " + (ScreenPrinter.Scan().Cards.FindIndex(c => c.card.GetCardName() == name) + 1) + " up";
 
         // a Mage with Hexcraft (its level 3 effect) hexes the enemy with Spells, and Scout Ahead III empties its hand
         hero.GainAnEffect(null, null, Mc.heroMenu.heroClass.levelEffects[0], 0, true);
@@ -190,9 +189,11 @@ public class EndOfRunTests
         Mc.battleMenu.battleTutorialFinished = true;
         GameDriver.Do("tap Item0", "tap ConfirmItemButton");
         enemy.currentHP = 100;
-        GameDriver.Do(play("Firebolt I"), play("Firebolt I"), "tap EndTurnButton");
+        GameDriver.Play("Firebolt I");
+        GameDriver.Play("Firebolt I");
+        GameDriver.Do("tap EndTurnButton");
         Assert.Equal(new[] { "Poison", "Frailty", "Confusion" }, enemy.currentEffects.Select(e => e.GetCardName()));
-        Assert.DoesNotContain("enemy card", GameDriver.Do(play("Scout Ahead III")));
+        Assert.DoesNotContain("enemy card", GameDriver.Play("Scout Ahead III"));
 
         // every condition holds at the end of the final area
         Mc.areaMenu.areasVisited = 4;

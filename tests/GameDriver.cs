@@ -33,6 +33,12 @@ static class GameDriver
         return screen;
     }
 
+    // Drags the first card of that name on screen up, as a player plays it.
+    public static string Play(string cardName)
+    {
+        return Do("drag card " + (ScreenPrinter.Scan().Cards.FindIndex(c => c.card.GetCardName() == cardName) + 1) + " up");
+    }
+
     static void AssertNoError()
     {
         string text = "\n" + log;
