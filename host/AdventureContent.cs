@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using I2.Loc;
 using UnityEngine;
 
@@ -34,12 +33,10 @@ public static class AdventureContent
 
         AdventureMenu adventure = mc.adventureMenu;
         adventure.randomEventNames.Add("Random Event");
-        Areas = new List<Area>();
         for (int i = 0; i < AreaNames.Length; i++)
         {
-            Areas.Add(BuildArea(i));
+            mc.areaMenu.areas.Add(BuildArea(i));
         }
-        mc.areaMenu.areas.AddRange(Areas);
         adventure.finalBossEncounter = Encounter("FinalBoss", "Dark Lord", 10, 80, 200, true);
         AddStartingEffect(adventure.finalBossEncounter, ContentBuilder.BlockEffect, 10);
         AddStartingEffect(adventure.finalBossEncounter, ContentBuilder.CounterEffect, 1);
@@ -51,8 +48,6 @@ public static class AdventureContent
         AdventureItems.Build(adventure);
         Achievements.Build(mc.achievementsMenu);
     }
-
-    public static List<Area> Areas = new List<Area>();
 
     public static AudioClip Clip(string name)
     {

@@ -219,38 +219,29 @@ public static class Commands
 
     static void SendDown(GameObject target)
     {
-        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
-        {
-            IPointerDownHandler handler = behaviour as IPointerDownHandler;
-            if (handler != null)
-            {
-                Safely(() => handler.OnPointerDown(new PointerEventData()));
-            }
-        }
+        Send<IPointerDownHandler>(target, handler => handler.OnPointerDown(new PointerEventData()));
     }
 
     static void SendUp(GameObject target)
     {
+        Send<IPointerUpHandler>(target, handler => handler.OnPointerUp(new PointerEventData()));
+    }
+
+    static void Send<T>(GameObject target, Action<T> send) where T : class
+    {
         foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
         {
-            IPointerUpHandler handler = behaviour as IPointerUpHandler;
+            T handler = behaviour as T;
             if (handler != null)
             {
-                Safely(() => handler.OnPointerUp(new PointerEventData()));
+                Safely(() => send(handler));
             }
         }
     }
 
     static void SendClick(GameObject target)
     {
-        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
-        {
-            IPointerClickHandler handler = behaviour as IPointerClickHandler;
-            if (handler != null)
-            {
-                Safely(() => handler.OnPointerClick(new PointerEventData()));
-            }
-        }
+        Send<IPointerClickHandler>(target, handler => handler.OnPointerClick(new PointerEventData()));
         Button button = target.GetComponent<Button>();
         if (button != null && button.interactable && button.enabled)
         {

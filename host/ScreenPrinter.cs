@@ -83,7 +83,7 @@ public class ScreenPrinter
     // The visible texts of menus, for the host to notice those that show and go within one command.
     public static void CollectTexts(Transform t, List<Text> texts)
     {
-        if (!t.gameObject.activeInHierarchy || (t.GetComponent<CanvasGroup>() != null && t.GetComponent<CanvasGroup>().alpha <= 0f))
+        if (!Shown(t.gameObject))
         {
             return;
         }
@@ -98,15 +98,17 @@ public class ScreenPrinter
         }
     }
 
+    // Active and not faded out by a CanvasGroup.
+    static bool Shown(GameObject go)
+    {
+        CanvasGroup group = go.GetComponent<CanvasGroup>();
+        return go.activeInHierarchy && (group == null || group.alpha > 0f);
+    }
+
     void Walk(Transform t, bool inMenu)
     {
         GameObject go = t.gameObject;
-        if (!go.activeInHierarchy)
-        {
-            return;
-        }
-        CanvasGroup group = go.GetComponent<CanvasGroup>();
-        if (group != null && group.alpha <= 0f)
+        if (!Shown(go))
         {
             return;
         }

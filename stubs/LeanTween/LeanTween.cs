@@ -126,13 +126,19 @@ public class LeanTween
         return d;
     }
 
-    public static LTDescr move(GameObject gameObject, Vector3 to, float time)
+    // A tween of a Vector3 that `get` reads when the tween starts and `set` writes each frame.
+    private static LTDescr Vector(GameObject gameObject, Func<Vector3> get, Action<Vector3> set, Vector3 to, float time)
     {
         LTDescr d = Add(gameObject, time);
         Vector3 from = to;
-        d.onStart = () => from = gameObject.transform.position;
-        d.apply = t => gameObject.transform.position = Lerp(from, to, t);
+        d.onStart = () => from = get();
+        d.apply = t => set(Lerp(from, to, t));
         return d;
+    }
+
+    public static LTDescr move(GameObject gameObject, Vector3 to, float time)
+    {
+        return Vector(gameObject, () => gameObject.transform.position, v => gameObject.transform.position = v, to, time);
     }
 
     public static LTDescr move(RectTransform rectTrans, Vector3 to, float time)
@@ -146,11 +152,7 @@ public class LeanTween
 
     public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
     {
-        LTDescr d = Add(gameObject, time);
-        Vector3 from = to;
-        d.onStart = () => from = gameObject.transform.localPosition;
-        d.apply = t => gameObject.transform.localPosition = Lerp(from, to, t);
-        return d;
+        return Vector(gameObject, () => gameObject.transform.localPosition, v => gameObject.transform.localPosition = v, to, time);
     }
 
     public static LTDescr moveLocalY(GameObject gameObject, float to, float time)
@@ -177,15 +179,7 @@ public class LeanTween
 
     public static LTDescr rotateLocal(GameObject gameObject, Vector3 to, float time)
     {
-        LTDescr d = Add(gameObject, time);
-        Vector3 from = to;
-        d.onStart = () => from = gameObject.transform.localRotation.eulerAngles;
-        d.apply = t =>
-        {
-            Vector3 e = Lerp(from, to, t);
-            gameObject.transform.localRotation = Quaternion.Euler(e.x, e.y, e.z);
-        };
-        return d;
+        return Vector(gameObject, () => gameObject.transform.localRotation.eulerAngles, e => gameObject.transform.localRotation = Quaternion.Euler(e.x, e.y, e.z), to, time);
     }
 
     public static LTDescr rotateZ(GameObject gameObject, float to, float time)
@@ -199,11 +193,7 @@ public class LeanTween
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
     {
-        LTDescr d = Add(gameObject, time);
-        Vector3 from = to;
-        d.onStart = () => from = gameObject.transform.localScale;
-        d.apply = t => gameObject.transform.localScale = Lerp(from, to, t);
-        return d;
+        return Vector(gameObject, () => gameObject.transform.localScale, v => gameObject.transform.localScale = v, to, time);
     }
 
     public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
