@@ -78,12 +78,18 @@ public class BattleTests
     {
         Battle();
         B.enemyPlayer.GainAnEffect(null, null, ContentBuilder.ThornsEffect, 0, false);
+        Effect backlash = ContentBuilder.NewEffect<Effect>("Backlash", "Backlash", "Whenever you play a Spell, take 1 damage.", false, false);
+        DamageOnPlayACard onSpell = backlash.gameObject.AddComponent<DamageOnPlayACard>();
+        onSpell.cardTagToMatch = CardTag.Spell;
+        onSpell.affectsSelf = true;
+        onSpell.damageAmount = 1;
+        B.player.GainAnEffect(null, null, backlash, 0, false);
         Card slash = B.player.cardsInHand[1];
 
         string s = Do("drag card 2 up");
 
         Assert.Contains("EnemyHPText: 8/12", s);
-        Assert.Contains("PlayerHPText: 44/45", s); // the enemy's Spiked Hide answered
+        Assert.Contains("PlayerHPText: 44/45", s); // the enemy's Spiked Hide answered, not Backlash (Spells only)
         Assert.Contains("history 1: you played Slash I", s);
         Assert.Equal(1, B.player.currentActions);
         Assert.Contains(slash, B.player.cardsInDiscard);

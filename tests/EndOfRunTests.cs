@@ -75,7 +75,7 @@ public class EndOfRunTests
         ProgressMenu progress = Mc.progressMenu;
         progress.highestGoldRemaining = 9999;
         progress.leastTurnsUsed = 1;
-        progress.dailyChallengeCompletions.Add(DateTime.Now.DayOfYear - 1);
+        progress.dailyChallengeCompletions.Add(DateTime.Now.AddDays(-1).DayOfYear);
         Mc.heroMenu.gameModeDropdown.value = 1;
         Achievement underdog = Mc.achievementsMenu.achievements.First(a => a.uniqueID == "LowLevel");
         Mc.achievementsMenu.earnedAchievements.Add(underdog);

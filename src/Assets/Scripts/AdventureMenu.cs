@@ -98,7 +98,7 @@ public class AdventureMenu : BasicMenu
                         {
                             lastDailyCompletionDate = MenuControl.Instance.progressMenu.dailyChallengeCompletions[MenuControl.Instance.progressMenu.dailyChallengeCompletions.Count - 1];
                         }
-                        if (DateTime.Now.DayOfYear == lastDailyCompletionDate + 1)
+                        if (DateTime.Now.AddDays(-1).DayOfYear == lastDailyCompletionDate)
                         {
                             MenuControl.Instance.progressMenu.dailyChallengeCompletions.Add(DateTime.Now.DayOfYear);
                         }

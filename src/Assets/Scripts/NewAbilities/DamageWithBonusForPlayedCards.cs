@@ -21,7 +21,7 @@ public class DamageWithBonusForPlayedCards : Damage
 	}
 	public override void PlayerStartedTurn(Player player)
 	{
-		base.PlayerEndedTurn(player);
+		base.PlayerStartedTurn(player);
 		if (resetEveryTurnToZero && player == GetPlayer())
 		{
 			damageAmount = initialDamage;

@@ -819,7 +819,7 @@ public class BattleMenu : BasicMenu
             playerHPText.text = player.currentHP + "/" + player.maxHP;
             playerHPSlider.value = (float)player.currentHP / (float)player.maxHP;
             playerManaText.text = player.currentMana.ToString();
-            playerManaSlider.value = player.initialMana == 0 && player.currentMana > 0 ? 1 : (float)player.currentMana / (float)player.initialMana;
+            playerManaSlider.value = player.initialMana == 0 ? (player.currentMana > 0 ? 1 : 0) : (float)player.currentMana / (float)player.initialMana;
             playerActionsText.text = player.currentActions.ToString();
             playerCardsDrawnText.text = player.currentCardsDrawnPerTurn.ToString();
             cardsInLibraryText.text = player.cardsInLibrary.Count.ToString();
@@ -827,7 +827,7 @@ public class BattleMenu : BasicMenu
             enemyHPText.text = enemyPlayer.currentHP + "/" + enemyPlayer.maxHP;
             enemyHPSlider.value = (float)enemyPlayer.currentHP / (float)enemyPlayer.maxHP;
             enemyManaText.text = enemyPlayer.currentMana.ToString();
-            enemyManaSlider.value = enemyPlayer.initialMana == 0 && enemyPlayer.currentMana > 0 ? 1 : (float)enemyPlayer.currentMana / (float)enemyPlayer.initialMana;
+            enemyManaSlider.value = enemyPlayer.initialMana == 0 ? (enemyPlayer.currentMana > 0 ? 1 : 0) : (float)enemyPlayer.currentMana / (float)enemyPlayer.initialMana;
             enemyActionsText.text = enemyPlayer.currentActions.ToString();
             enemyLibraryCardsText.text = enemyPlayer.cardsInLibrary.Count.ToString();
         }

@@ -21,7 +21,7 @@ public class AlterChargesOnPlayCards : Ability
 
     public override void PlayerStartedTurn(Player player)
     {
-        base.PlayerEndedTurn(player);
+        base.PlayerStartedTurn(player);
 
         if (player == GetPlayer() && resetToOneStartOfTurn)
         {

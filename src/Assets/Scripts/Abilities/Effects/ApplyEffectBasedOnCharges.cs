@@ -8,6 +8,9 @@ public class ApplyEffectBasedOnCharges : Ability
 
     public override void PerformAbility()
     {
+        base.PerformAbility();
+        if (!CheckConditionals()) return;
+
         int amount = Mathf.FloorToInt(GetEffect().charges * multiplier);
         if (ToOpponent)
         {

@@ -24,16 +24,15 @@ public class DamageOnPlayACard : Ability
                     player.GetOpponent().TakeDamageFrom(null, GetEffect(), null, damageType, damageAmount);
                 });
             }
-            
-        }
 
-        if (affectsSelf && card.cardOwner == GetPlayer())
-        {
-            Player player = GetPlayer();
-            MenuControl.Instance.battleMenu.AddTriggeredAbility(GetCard(), GetEffect(), delegate
+            if (affectsSelf && card.cardOwner == GetPlayer())
             {
-                player.TakeDamageFrom(null, GetEffect(), null, damageType, damageAmount);
-            });
+                Player player = GetPlayer();
+                MenuControl.Instance.battleMenu.AddTriggeredAbility(GetCard(), GetEffect(), delegate
+                {
+                    player.TakeDamageFrom(null, GetEffect(), null, damageType, damageAmount);
+                });
+            }
         }
     }
 }

@@ -32,7 +32,7 @@ public class DamageOnPlayCards : Damage
 
     public override void PlayerStartedTurn(Player player)
     {
-        base.PlayerEndedTurn(player);
+        base.PlayerStartedTurn(player);
 
         if (player == GetPlayer())
         {

@@ -16,7 +16,7 @@ public class Distraction : Ability
 
     public override void PlayerStartedTurn(Player player)
     {
-        base.PlayerEndedTurn(player);
+        base.PlayerStartedTurn(player);
 
         if (player == GetPlayer())
         {

@@ -30,7 +30,7 @@ public class DrawOnPlayCards : DrawCards
 
     public override void PlayerStartedTurn(Player player)
     {
-        base.PlayerEndedTurn(player);
+        base.PlayerStartedTurn(player);
 
         if (player == GetPlayer())
         {
