@@ -124,6 +124,7 @@ public static class Commands
         {
             return error;
         }
+        Release();
         Input.SetMousePosition(target.transform.position);
         Input.SetMouseButton(true);
         SendDown(target);
@@ -180,6 +181,7 @@ public static class Commands
         {
             return "Card " + number + " is not in your hand.";
         }
+        Release();
         Vector3 start = card.transform.position;
         Input.SetMousePosition(start);
         Input.SetMouseButton(true);

@@ -62,7 +62,8 @@ public static class Ui
         RectTransform rt = Obj(name, parent).GetComponent<RectTransform>();
         if (width > 0)
         {
-            rt.rect = new Rect(0, 0, width, height);
+            rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
+            rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
         }
         return rt;
     }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public Rect rect
         {
             get { return m_Rect; }
-            set { m_Rect = value; }
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
