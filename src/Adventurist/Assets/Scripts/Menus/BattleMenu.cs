@@ -1190,7 +1190,13 @@ public class BattleMenu : BasicMenu
                 else
                 {
                     MenuControl.Instance.PlaySound("CannotPlayCard");
-                    if (nextCard.GetManaCost() > 0 && nextCard.GetActionCost() > 0)
+                    if (nextCard.CanAffordCost())
+                    {
+                        notEnoughResourcesIndicator.GetComponentInChildren<Text>().text = MenuControl.Instance.GetLocalizedString("Cannot play this card");
+                        notEnoughResourcesIndicator.transform.GetChild(1).gameObject.SetActive(false);
+                        notEnoughResourcesIndicator.transform.GetChild(2).gameObject.SetActive(false);
+                    }
+                    else if (nextCard.GetManaCost() > 0 && nextCard.GetActionCost() > 0)
                     {
                         notEnoughResourcesIndicator.GetComponentInChildren<Text>().text = "Not enough resources";
                         notEnoughResourcesIndicator.transform.GetChild(1).gameObject.SetActive(false);
